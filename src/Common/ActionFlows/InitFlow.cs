@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using System.Activities;
+using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
+using Garvovex.Burn.Common.Config.Action;
+using Garvovex.Burn.Common.Entities;
+using Garvovex.Burn.Common.Enums;
+using Garvovex.Burn.Common.Extensions;
+using Garvovex.Burn.Common.Interfaces;
+using Garvovex.Burn.Common.Interfaces.Flows;
+
+namespace Garvovex.Burn.Flow.Common.ActionFlows
+{
+    public class InitFlow<T1, T3> : IInitFlow<T1, T3>
+        where T1 : InitFlowConfig, new()
+        where T3 : IPrerequisiteFlowHelper
+
+    {
+        public T3 PrerequisiteFlowHelper { get; }
+
+        public T1 FlowConfig { get; set; }
+
+        public IFlowTools FlowTools { get; }
+
+        public bool SetupHasRun { get; set; }
+
+        public InitFlow(IFlowTools flowTools, T1 flowConfig, T3 prerequisiteFlowHelper)
+        {
+            PrerequisiteFlowHelper = prerequisiteFlowHelper;
+            FlowTools = flowTools;
+            this.FlowConfig = flowConfig;
+        }
+
+        public virtual void Setup()
+        {
+            SetupHasRun = true;
+        }
+
+        public virtual void Execute()
+        {
+            if (!this.SetupHasRun)
+                this.Setup();
+
+            HandleCommandLine();
+            CheckPrerequisites();
+            HandlePrerequisiteResults();
+        }
+
+        protected virtual void CheckPrerequisites()
+        {
+            if (FlowConfig.ProductConfig.Display == Display.Embedded)
+                return;
+
+            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateRunningInstaller(), FlowTools.ResourceHandler.GetStringResource("FAILURE_OTHER_MSI_RUNNING"));
+
+            var xProgramFilesFolder = FlowTools.FileSystemManager.ExpandEnvironmentVariables("%ProgramW6432%");
+
+            var installdir = FlowConfig.CommonProperties.Installdir;
+            installdir = installdir?.Replace("[ProgramFiles64Folder]", xProgramFilesFolder);
+
+            var diskspaceErrorMessage = FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_ERROR_DISKSPACE");
+            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RequiredDiskspace, MessageTypeEnum.error, diskspaceErrorMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_REQUIRED_DISKSPACE"));
+
+            if (FlowConfig.PrerequisiteMessages.Any(x => x.Message.Equals(diskspaceErrorMessage)))
+                return;
+
+            var diskspaceWarningMessage = FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_WARNING_DISKSPACE");
+            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RecommendedDiskspace, MessageTypeEnum.warning, diskspaceWarningMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_RECOMMENDED_DISKSPACE"));
+        }
+
+        protected void RunPrerequisite(Func<System.Collections.Generic.IEnumerable<ValidationMessageEntity>> prerequisiteFunc, string prerequisiteValidatorName)
+        {
+            try
+            {
+                var validationMessageEntites = prerequisiteFunc.Invoke();
+                if (validationMessageEntites != null)
+                    FlowConfig.PrerequisiteMessages.AddRange(validationMessageEntites);
+            }
+            catch (Exception)
+            {
+                FlowConfig.PrerequisiteMessages.Add(new ValidationMessageEntity()
+                {
+                    MessageType = MessageTypeEnum.failure,
+                    Message = String.Format(FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_FAILURE"), prerequisiteValidatorName)
+                });
+            }
+        }
+
+        protected void HandlePrerequisiteResults()
+        {
+            var messageType = FlowConfig.ProductConfig.Display;
+
+            var displayedMessages = FlowConfig.PrerequisiteMessages.Where(validationMessageEntity => validationMessageEntity != null)
+                .DistinctBy(x => x.Message).ToList();
+            if (displayedMessages.Any())
+            {
+                foreach (var message in displayedMessages)
+                {
+                    var messageTypeString = message.MessageType.ToString("F");
+                    FlowTools.BurnLogger.AppendToLog("PREREQUISITE CHECK: " + messageTypeString + " " + message.Message + string.Empty);
+                    if (messageType != Display.Full && messageType != Display.Embedded && message.MessageType == MessageTypeEnum.error)
+                        throw new ValidationException(message.Message);
+                }
+            }
+            else
+            {
+                FlowTools.BurnLogger.AppendToLog("PREREQUISITE CHECK: " + "No warnings or errors detected.");
+            }
+        }
+
+        protected virtual void HandleCommandLine()
+        { }
+
+        protected string GetInstalldirFromProductGuid(string msiUpgradeGuid)
+        {
+            return FlowTools.MsiManager.GetInstalldir(msiUpgradeGuid);
+        }
+    }
+}
