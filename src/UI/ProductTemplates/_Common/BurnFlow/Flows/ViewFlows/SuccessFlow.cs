@@ -24,6 +24,18 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
             ViewDisplayer = viewDisplayer;
         }
 
+        public override void Setup()
+        {
+            SuccessUiConfig = Config.ViewDisplayerArgs.Configuration as TSuccessUiConfig;
+
+            if (SuccessUiConfig == null)
+            {
+                throw new NullReferenceException("Failed to retrieve SuccessUiConfig");
+            }
+
+            GetSummaryTexts(SuccessUiConfig.ProductConfig.PendingLaunchAction);
+        }
+
         public override void NavigateBegin()
         {
             base.NavigateBegin();

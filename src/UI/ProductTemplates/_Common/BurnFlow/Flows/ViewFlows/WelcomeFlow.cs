@@ -18,5 +18,7 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
             FlowTools = flowTools;
             _customVisible = customVisible;
         }
+
+        public override void Setup() {}
     }
 }

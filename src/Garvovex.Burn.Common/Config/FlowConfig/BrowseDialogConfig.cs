@@ -1,0 +1,6 @@
+namespace Garvovex.Burn.Common.Config.FlowConfig
+{
+    public class BrowseDialogConfig : ViewConfig
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Garvovex.Burn.Common.Config
+{
+    public class ReadyToUninstallUiConfig : GeneralInfoUiConfig
+    {
+    }
+}

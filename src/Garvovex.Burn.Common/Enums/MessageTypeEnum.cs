@@ -1,0 +1,12 @@
+namespace Garvovex.Burn.Common.Enums
+{
+    public enum MessageTypeEnum
+    {
+        Error,
+        Warning,
+        Failure,
+        error = Error,
+        warning = Warning,
+        failure = Failure
+    }
+}

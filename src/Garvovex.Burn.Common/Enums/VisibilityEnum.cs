@@ -1,0 +1,9 @@
+namespace Garvovex.Burn.Common.Enums
+{
+    public enum VisibilityEnum
+    {
+        Visible,
+        Hidden,
+        Collapsed
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garvovex.Burn.Common.Enums
+{
+    public enum WindowAnimationTypeEnum
+    {
+        None
+    }
+}

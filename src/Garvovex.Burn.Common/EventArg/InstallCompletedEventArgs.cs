@@ -1,0 +1,8 @@
+using System;
+
+namespace Garvovex.Burn.Common.EventArg
+{
+    public class InstallCompletedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garvovex.Burn.Common.Interfaces.Flows
+{
+    public interface IFlowMachine
+    {
+        void Start(INavigationFlow navigationFlow);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garvovex.Burn.Common.Interfaces.Flows
+{
+    public interface IInitFlow
+    {
+        void Execute();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Garvovex.Burn.Common.Interfaces.Flows
+{
+    public interface ISilentFlow
+    {
+    }
+}

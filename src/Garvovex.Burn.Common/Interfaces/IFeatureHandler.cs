@@ -1,0 +1,9 @@
+using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
+
+namespace Garvovex.Burn.Common.Interfaces
+{
+    public interface IFeatureHandler
+    {
+        void Evaluate(LaunchAction launchAction);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garvovex.Burn.Common.Interfaces
+{
+    public interface IFileSystemManager
+    {
+        string ExpandEnvironmentVariables(string path);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Garvovex.Burn.Common.Interfaces
+{
+    public interface IMsiManager
+    {
+        string GetInstalldir(string msiUpgradeGuid);
+    }
+}

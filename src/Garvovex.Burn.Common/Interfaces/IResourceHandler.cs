@@ -1,0 +1,7 @@
+namespace Garvovex.Burn.Common.Interfaces
+{
+    public interface IResourceHandler
+    {
+        string GetStringResource(string resourceName);
+    }
+}
