@@ -41,6 +41,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
             }
 
             int exitValue = FlowTools.BootstrapperApp.ExitValue;
+            FlowConfig.ProgressResults.Result = exitValue;
         }
     }
 }
