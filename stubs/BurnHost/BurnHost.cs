@@ -112,7 +112,7 @@ namespace Garvovex.Burn.Host
         public void NavigateTo(NavigationEnum navigationEnum, WindowAnimationTypeEnum windowAnimationTypeEnum, IUiConfig configuration)
         {
             _output.WriteLine("== {0}", navigationEnum);
-            foreach (var property in configuration.GetType().GetProperties().Where(p => p.PropertyType == typeof(string)))
+            foreach (var property in configuration.GetType().GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetValue(configuration) != null))
             {
                 _output.WriteLine("   {0}: {1}", property.Name, property.GetValue(configuration));
             }
@@ -137,8 +137,11 @@ namespace Garvovex.Burn.Host
 
         public void Close()
         {
+            if (!IsClosed)
+            {
+                _output.WriteLine("== window closed");
+            }
             IsClosed = true;
-            _output.WriteLine("== window closed");
         }
 
         public ValidationEnum SufficientDiskspace(string folder, long requiredBytes)
