@@ -2,9 +2,9 @@ namespace Garvovex.Burn.Common.Enums
 {
     public enum MessageTypeEnum
     {
-        Error,
-        Warning,
-        Failure,
+        Error = 1,
+        Warning = 2,
+        Failure = 4,
         error = Error,
         warning = Warning,
         failure = Failure
