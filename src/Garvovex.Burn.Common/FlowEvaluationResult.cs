@@ -8,7 +8,6 @@ namespace Garvovex.Burn.Common
     {
         public bool HasFinished { get; set; }
         public IViewFlow NextViewFlow { get; }
-        public NavigationEnum NextNavigationEnum { get; }
         public Func<ButtonEnum, FlowEvaluationResult> NextEvaluationFunc { get; }
 
         public FlowEvaluationResult()
@@ -18,7 +17,6 @@ namespace Garvovex.Burn.Common
         public FlowEvaluationResult(IViewFlow nextViewFlow, NavigationEnum nextNavigationEnum, Func<ButtonEnum, FlowEvaluationResult> nextEvaluationFunc)
         {
             NextViewFlow = nextViewFlow;
-            NextNavigationEnum = nextNavigationEnum;
             NextEvaluationFunc = nextEvaluationFunc;
         }
     }
