@@ -79,8 +79,8 @@ namespace Garvovex.Burn.Flow.Common.Tests
         [Theory]
         [InlineData(LaunchAction.Install, null, false, "Installation completed", "The installation of Garvovex Wizard 1.2 completed successfully.", 1)]
         [InlineData(LaunchAction.Install, "1.0.0", true, "Upgrade completed", "Garvovex Wizard 1.2 has been upgraded successfully.", 0)]
-        [InlineData(LaunchAction.Uninstall, null, false, "Uninstall completed", "The removal of Garvovex Wizard 1.2 completed successfully.", 0)]
-        [InlineData(LaunchAction.Repair, null, false, "Repair completed", "The repair of Garvovex Wizard completed successfully.", 1)]
+        [InlineData(LaunchAction.Uninstall, "1.2.0", false, "Uninstall completed", "The removal of Garvovex Wizard 1.2 completed successfully.", 0)]
+        [InlineData(LaunchAction.Repair, "1.2.0", false, "Repair completed", "The repair of Garvovex Wizard completed successfully.", 1)]
         public void TheNewSuccessShowsItsTextsAndAsksForTheServicesUnlessSkipped(LaunchAction action, string installedVersion, bool skipStartServices, string title, string information, int serviceInfoRequests)
         {
             SetProduct(action, installedVersion);

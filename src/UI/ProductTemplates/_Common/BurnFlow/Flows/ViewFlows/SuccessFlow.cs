@@ -77,7 +77,7 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
 
         private void GetSummaryTexts(LaunchAction pendingLaunchAction)
         {
-            if (!string.IsNullOrEmpty(SuccessUiConfig.ProductConfig.InstalledVersion))
+            if (pendingLaunchAction == LaunchAction.Install && !string.IsNullOrEmpty(SuccessUiConfig.ProductConfig.InstalledVersion))
             {
                 SetTitleAndInfo("SUMMARY_VIEW_UPGRADE_TITLE_TEXT", "SUMMARY_VIEW_UPGRADE_SUCCESS_TEXT");
             }
