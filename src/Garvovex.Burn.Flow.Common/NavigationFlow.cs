@@ -1,59 +1,57 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
-using System.Activities;
-using Garvovex.Burn.Common;
-using Garvovex.Burn.Common.Config;
-using Garvovex.Burn.Common.Config.Action;
-using Garvovex.Burn.Common.Config.Navigation;
-using Garvovex.Burn.Common.Entities;
-using Garvovex.Burn.Common.Enums;
-using Garvovex.Burn.Common.Interfaces;
-using Garvovex.Burn.Common.Interfaces.Configs;
-using Garvovex.Burn.Common.Interfaces.FlowHelpers;
-using Garvovex.Burn.Common.Interfaces.Flows;
-using Garvovex.Burn.Common.Sense.ConfigDepricated;
-using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
-
 namespace Garvovex.Burn.Flow.Common
 {
-    public abstract class NavigationFlow<T1, T2, T4, T5, T6, T7> : Activity, INavigationFlow
-        where T1 : IInitFlow<T2, T7>
-        where T2 : InitFlowConfig
-        where T4 : IApplyCompleteFlow<T5, T6, T2>
-        where T5 : ApplyCompleteFlowConfig
-        where T6 : CommonMsiProperties
-        where T7 : IPrerequisiteFlowHelper
+    using System;
+    using System.Activities;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Reflection;
+    using Garvovex.Burn.Common;
+    using Garvovex.Burn.Common.Config;
+    using Garvovex.Burn.Common.Config.Navigation;
+    using Garvovex.Burn.Common.Entities;
+    using Garvovex.Burn.Common.Enums;
+    using Garvovex.Burn.Common.Interfaces;
+    using Garvovex.Burn.Common.Interfaces.Configs;
+    using Garvovex.Burn.Common.Interfaces.Flows;
+    using Garvovex.Burn.Common.Interfaces.FlowHelpers;
+    using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
+
+    public abstract class NavigationFlow : Activity, INavigationFlow
     {
         public abstract string FlowName { get; }
+
         protected readonly IApplyFlow ApplyFlow;
-        public IFlowTools FlowTools { get; private set; }
-        public NavigationConfig NavigationConfig { get; protected set; }
-        public IFlowMachine FlowMachine { get; private set; }
-        public Func<ButtonEnum, FlowEvaluationResult> StartEvaluationFunc { get; protected set; }
-        public NavigationEnum StartNavigationEnum { get; protected set; }
-        public Dictionary<ViewFlowEnum, Func<ButtonEnum, FlowEvaluationResult>> FlowEvaluationFuncs { get; private set; }
-        public Func<IFlowMachine> FlowMachineGenerationFunc { get; private set; }
-        public T1 InitFlow { get; set; }
 
-        public T4 ApplyCompleteFlow { get; set; }
         protected readonly IProgressResultEvaluator ProgressResultEvaluator;
-        public bool SetupHasRun { get; set; }
 
-        protected NavigationFlow(
-            IFlowTools flowTools, 
-            IProgressResultEvaluator progressResultEvaluator,
-            Func<IFlowMachine> flowMachineGenerationFunc,
-            IRootConfig navigationConfig,
-            T1 initFlow, 
-            IApplyFlow applyFlow,
-            T4 applyCompleteFlow
-            )
+        public IFlowTools FlowTools { get; private set; }
+
+        public NavigationConfig NavigationConfig { get; protected set; }
+
+        public IFlowMachine FlowMachine { get; private set; }
+
+        public Func<ButtonEnum, FlowEvaluationResult> StartEvaluationFunc { get; protected set; }
+
+        public NavigationEnum StartNavigationEnum { get; protected set; }
+
+        public IViewFlow StartFlow { get; protected set; }
+
+        public Dictionary<ViewFlowEnum, Func<ButtonEnum, FlowEvaluationResult>> FlowEvaluationFuncs { get; private set; }
+
+        public Func<IFlowMachine> FlowMachineGenerationFunc { get; private set; }
+
+        public IInitFlow InitFlow { get; set; }
+
+        protected NavigationFlow(IFlowTools flowTools, 
+                                 IProgressResultEvaluator progressResultEvaluator, 
+                                 Func<IFlowMachine> flowMachineGenerationFunc, 
+                                 IRootConfig navigationConfig, 
+                                 IInitFlow initFlow, 
+                                 IApplyFlow applyFlow)
         {
             FlowTools = flowTools;
+
             InitFlow = initFlow;
-            ApplyCompleteFlow = applyCompleteFlow;
             ApplyFlow = applyFlow;
             NavigationConfig = navigationConfig as NavigationConfig;
             FlowEvaluationFuncs = new Dictionary<ViewFlowEnum, Func<ButtonEnum, FlowEvaluationResult>>();
@@ -66,49 +64,50 @@ namespace Garvovex.Burn.Flow.Common
             FlowMachine = FlowMachineGenerationFunc();
             FlowEvaluationFuncs.Add(ViewFlowEnum.Progress, EvaluateProgress);
             FlowEvaluationFuncs.Add(ViewFlowEnum.Success, EvaluateSuccess);
-            FlowEvaluationFuncs.Add(ViewFlowEnum.Failure, EvaluateFailure);
-            SetupHasRun = true;
+            FlowEvaluationFuncs.Add(ViewFlowEnum.Failured, EvaluateFailure);
         }
 
         public virtual void Execute()
         {
             FlowTools.BurnLogger.AppendToLog("{0} started.", FlowName);
 
-            if (!SetupHasRun) { Setup(); }
+            Setup();
             InitFlow.Execute();
-            InitComplete();
             FlowMachine.Start(this);
+
             FlowTools.BurnLogger.AppendToLog("{0} finished.", FlowName);
         }
-
-        protected virtual void InitComplete() {}
 
         public Func<ButtonEnum, FlowEvaluationResult> GetEvaluationFunc(ViewFlowEnum viewFlowEnum)
         {
             try
             {
-               var result = FlowEvaluationFuncs.FirstOrDefault(x => x.Key.Equals(viewFlowEnum));
-               return result.Value;
+                var kvp = FlowEvaluationFuncs.FirstOrDefault(x => x.Key.Equals(viewFlowEnum));
+                return kvp.Value;
             }
-            catch (ArgumentNullException ex)
+            catch (ArgumentNullException e)
             {
-                FlowTools.BurnLogger.AppendToLog("There is no function mapped to {0} in {1}. Generic message {2}", viewFlowEnum, FlowName, ex.Message);
+                FlowTools.BurnLogger.AppendToLog("There is no function mapped to {0} in {1}. Generic message {2}", viewFlowEnum, FlowName, e.Message);
                 throw;
             }
-        } 
+        }
 
         public FlowEvaluationResult ExecuteFlow(IViewFlow viewFlow, Func<ButtonEnum, FlowEvaluationResult> evaluationFunc)
         {
-            var buttonEnum = viewFlow.Execute();
-            return evaluationFunc(buttonEnum);
+            var buttonEnumResult = viewFlow.Execute();
+            var computedResult = evaluationFunc(buttonEnumResult);
+            return computedResult;
         }
 
         protected Tuple<IViewFlow, Func<ButtonEnum, FlowEvaluationResult>> GetFlowKvp(ViewFlowEnum viewFlowEnum)
         {
-            var result = NavigationConfig.ViewFlows.FirstOrDefault(x => x.Key.FlowId.Equals(viewFlowEnum));
-            if (result.Key != null)
-                return new Tuple<IViewFlow, Func<ButtonEnum, FlowEvaluationResult>>(result.Key, result.Value);
-            throw new ArgumentOutOfRangeException($"Could not retrieve the flow {viewFlowEnum}");
+            var knv = NavigationConfig.ViewFlows.FirstOrDefault(x => x.Key.FlowId.Equals(viewFlowEnum));
+            if (knv.Key != null)
+            {
+                return new Tuple<IViewFlow, Func<ButtonEnum, FlowEvaluationResult>>(knv.Key, knv.Value);
+            }
+
+            throw new ArgumentOutOfRangeException(string.Format("Could not retrieve the flow {0}", viewFlowEnum));
         }
 
         protected void RunApplyFlow(LaunchAction launchAction)
@@ -119,30 +118,27 @@ namespace Garvovex.Burn.Flow.Common
 
         public FlowEvaluationResult EvaluateProgress(ButtonEnum buttonEnum)
         {
-            if (buttonEnum.Equals(ButtonEnum.Next))
+            if (buttonEnum == ButtonEnum.Close)
             {
-                ApplyCompleteFlow.Execute();
-                var progressResult = GetFlowKvp(ViewFlowEnum.Progress).Item1.Config.ViewDisplayerArgs
-                    .Configuration as ProgressUiConfig;
-
-                if (progressResult.ProgressResults.CloseSetupOnSuccess && progressResult.ProgressResults.Result == 0)
+                var progressUiConfig = GetFlowKvp(ViewFlowEnum.Progress).Item1.Config.ViewDisplayerArgs.Configuration as GenericProgressUIConfiguration;
+                if (progressUiConfig.CloseSetupOnSuccess && progressUiConfig.Result == 0)
                 {
                     return HandleNavigationClose();
                 }
 
                 var result = ProgressResultEvaluator.GetProgressResult(FlowTools.BurnLogger, NavigationConfig.ViewFlows.Select(x => x.Key).ToList());
-                var viewFlowEnum = result == 0 ? ViewFlowEnum.Success : ViewFlowEnum.Failure;
+                var viewFlowEnum = result == 0 ? ViewFlowEnum.Success : ViewFlowEnum.Failured;
                 var navigationEnum = result == 0 ? NavigationEnum.Success : NavigationEnum.Failure;
                 return CreateFlowEvaluationResultFromTuple(viewFlowEnum, navigationEnum);
             }
 
-            throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, System.Reflection.MethodBase.GetCurrentMethod().Name);
+            throw new ArgumentOutOfRangeException("buttonEnum", buttonEnum, MethodBase.GetCurrentMethod().Name);
         }
 
-        protected FlowEvaluationResult CreateFlowEvaluationResultFromTuple (ViewFlowEnum viewFlowEnum, NavigationEnum nextNavigationEnum)
+        protected FlowEvaluationResult CreateFlowEvaluationResultFromTuple(ViewFlowEnum viewFlowEnum, NavigationEnum nextNavigationEnum)
         {
-            var result = GetFlowKvp(viewFlowEnum);
-            return new FlowEvaluationResult(result.Item1, nextNavigationEnum, result.Item2);
+            var tuple = GetFlowKvp(viewFlowEnum);
+            return new FlowEvaluationResult(tuple.Item1, nextNavigationEnum, tuple.Item2);
         }
 
         protected FlowEvaluationResult HandleNavigationClose()
@@ -150,36 +146,29 @@ namespace Garvovex.Burn.Flow.Common
             FlowTools.NavigationManager.Close();
             return new FlowEvaluationResult { HasFinished = true };
         }
+
         public FlowEvaluationResult EvaluateSuccess(ButtonEnum buttonEnum)
         {
-            switch (buttonEnum)
+            if (buttonEnum == ButtonEnum.Finish)
             {
-                case ButtonEnum.Close:
-                    return HandleNavigationClose();
-                case ButtonEnum.Prerequisite:
-                    return CreateFlowEvaluationResultFromTuple(ViewFlowEnum.PrerequisiteSummary,
-                        NavigationEnum.Prerequisite);
-
-                default:
-                    throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                return HandleNavigationClose();
             }
+            throw new ArgumentOutOfRangeException("buttonEnum", buttonEnum, MethodBase.GetCurrentMethod().Name);
         }
 
         public FlowEvaluationResult EvaluateFailure(ButtonEnum buttonEnum)
         {
-            switch (buttonEnum)
+            if (buttonEnum == ButtonEnum.Finish)
             {
-                case ButtonEnum.Close:
-                    FlowTools.NavigationManager.Close();
-                    return new FlowEvaluationResult { HasFinished = true };
-                default:
-                    throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                FlowTools.NavigationManager.Close();
+                return new FlowEvaluationResult { HasFinished = true };
             }
+            throw new ArgumentOutOfRangeException("buttonEnum", buttonEnum, MethodBase.GetCurrentMethod().Name);
         }
 
         public void SetStringProperty(string key, string value)
         {
             ApplyFlow.FlowConfig.StringProperties[key] = value;
         }
-   }
+    }
 }
