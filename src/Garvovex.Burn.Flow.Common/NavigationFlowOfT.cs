@@ -18,13 +18,13 @@ using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 
 namespace Garvovex.Burn.Flow.Common
 {
-    public abstract class NavigationFlow<T1, T2, T4, T5, T6, T7> : Activity, INavigationFlow
-        where T1 : IInitFlow<T2, T7>
-        where T2 : InitFlowConfig
-        where T4 : IApplyCompleteFlow<T5, T6, T2>
-        where T5 : ApplyCompleteFlowConfig
-        where T6 : CommonMsiProperties
-        where T7 : IPrerequisiteFlowHelper
+    public abstract class NavigationFlow<TInitFlow, TInitFlowConfig, TApplyCompleteFlow, TApplyCompleteFlowConfig, TMsiProperties, TPrerequisiteFlowHelper> : Activity, INavigationFlow
+        where TInitFlow : IInitFlow<TInitFlowConfig, TPrerequisiteFlowHelper>
+        where TInitFlowConfig : InitFlowConfig
+        where TApplyCompleteFlow : IApplyCompleteFlow<TApplyCompleteFlowConfig, TMsiProperties, TInitFlowConfig>
+        where TApplyCompleteFlowConfig : ApplyCompleteFlowConfig
+        where TMsiProperties : CommonMsiProperties
+        where TPrerequisiteFlowHelper : IPrerequisiteFlowHelper
     {
         public abstract string FlowName { get; }
         protected readonly IApplyFlow ApplyFlow;
@@ -35,9 +35,9 @@ namespace Garvovex.Burn.Flow.Common
         public NavigationEnum StartNavigationEnum { get; protected set; }
         public Dictionary<ViewFlowEnum, Func<ButtonEnum, FlowEvaluationResult>> FlowEvaluationFuncs { get; private set; }
         public Func<IFlowMachine> FlowMachineGenerationFunc { get; private set; }
-        public T1 InitFlow { get; set; }
+        public TInitFlow InitFlow { get; set; }
 
-        public T4 ApplyCompleteFlow { get; set; }
+        public TApplyCompleteFlow ApplyCompleteFlow { get; set; }
         protected readonly IProgressResultEvaluator ProgressResultEvaluator;
         public bool SetupHasRun { get; set; }
 
@@ -46,9 +46,9 @@ namespace Garvovex.Burn.Flow.Common
             IProgressResultEvaluator progressResultEvaluator,
             Func<IFlowMachine> flowMachineGenerationFunc,
             IRootConfig navigationConfig,
-            T1 initFlow, 
+            TInitFlow initFlow, 
             IApplyFlow applyFlow,
-            T4 applyCompleteFlow
+            TApplyCompleteFlow applyCompleteFlow
             )
         {
             FlowTools = flowTools;

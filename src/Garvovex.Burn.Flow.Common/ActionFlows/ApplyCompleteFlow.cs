@@ -7,19 +7,19 @@ using System.Collections.Generic;
 
 namespace Garvovex.Burn.Flow.Common.ActionFlows
 {
-    public class ApplyCompleteFlow<T1, T2, T3> : IApplyCompleteFlow<T1, T2, T3> where T1 : ApplyCompleteFlowConfig
-                                                                                where T2 : CommonMsiProperties
-                                                                                where T3 : InitFlowConfig
+    public class ApplyCompleteFlow<TFlowConfig, TMsiProperties, TInitFlowConfig> : IApplyCompleteFlow<TFlowConfig, TMsiProperties, TInitFlowConfig> where TFlowConfig : ApplyCompleteFlowConfig
+                                                                                where TMsiProperties : CommonMsiProperties
+                                                                                where TInitFlowConfig : InitFlowConfig
     {
-        public T1 FlowConfig { get; }
-        public T2 MsiProperties { get; set; }
-        public T3 InitFlowConfig { get; set; }
+        public TFlowConfig FlowConfig { get; }
+        public TMsiProperties MsiProperties { get; set; }
+        public TInitFlowConfig InitFlowConfig { get; set; }
         protected bool SetupHasRun { get; set; }
         protected IFlowTools FlowTools { get; set; }
 
         public Dictionary<NavigationEnum, IUiConfig> UiConfigs { get; set; }
 
-        public ApplyCompleteFlow(IFlowTools flowTools, T1 flowConfig, T2 msiProperties, T3 initFlowConfig)
+        public ApplyCompleteFlow(IFlowTools flowTools, TFlowConfig flowConfig, TMsiProperties msiProperties, TInitFlowConfig initFlowConfig)
         {
             FlowTools = flowTools;
             FlowConfig = flowConfig;

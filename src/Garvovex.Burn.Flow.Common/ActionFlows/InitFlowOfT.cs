@@ -11,20 +11,20 @@ using Garvovex.Burn.Common.Interfaces.Flows;
 
 namespace Garvovex.Burn.Flow.Common.ActionFlows
 {
-    public class InitFlow<T1, T3> : IInitFlow<T1, T3>
-        where T1 : InitFlowConfig, new()
-        where T3 : IPrerequisiteFlowHelper
+    public class InitFlow<TFlowConfig, TPrerequisiteFlowHelper> : IInitFlow<TFlowConfig, TPrerequisiteFlowHelper>
+        where TFlowConfig : InitFlowConfig, new()
+        where TPrerequisiteFlowHelper : IPrerequisiteFlowHelper
 
     {
-        public T3 PrerequisiteFlowHelper { get; }
+        public TPrerequisiteFlowHelper PrerequisiteFlowHelper { get; }
 
-        public T1 FlowConfig { get; set; }
+        public TFlowConfig FlowConfig { get; set; }
 
         public IFlowTools FlowTools { get; }
 
         public bool SetupHasRun { get; set; }
 
-        public InitFlow(IFlowTools flowTools, T1 flowConfig, T3 prerequisiteFlowHelper)
+        public InitFlow(IFlowTools flowTools, TFlowConfig flowConfig, TPrerequisiteFlowHelper prerequisiteFlowHelper)
         {
             PrerequisiteFlowHelper = prerequisiteFlowHelper;
             FlowTools = flowTools;

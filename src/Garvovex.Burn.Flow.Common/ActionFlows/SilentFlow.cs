@@ -8,24 +8,24 @@ using Garvovex.Burn.Common.Interfaces.Flows;
 
 namespace Garvovex.Burn.Flow.Common.ActionFlows
 {
-    public class SilentFlow<T1, T2, T3, T4, T5, T7, T8> : Activity, ISilentFlow
-        where T1 : IApplyFlow
-        where T2 : IInitFlow<T4, T8>
-        where T3 : IApplyCompleteFlow<T7, T5, T4>
-        where T4 : InitFlowConfig
-        where T5 : CommonMsiProperties
-        where T7 : ApplyCompleteFlowConfig
-        where T8 : IPrerequisiteFlowHelper
+    public class SilentFlow<TApplyFlow, TInitFlow, TApplyCompleteFlow, TInitFlowConfig, TMsiProperties, TApplyCompleteFlowConfig, TPrerequisiteFlowHelper> : Activity, ISilentFlow
+        where TApplyFlow : IApplyFlow
+        where TInitFlow : IInitFlow<TInitFlowConfig, TPrerequisiteFlowHelper>
+        where TApplyCompleteFlow : IApplyCompleteFlow<TApplyCompleteFlowConfig, TMsiProperties, TInitFlowConfig>
+        where TInitFlowConfig : InitFlowConfig
+        where TMsiProperties : CommonMsiProperties
+        where TApplyCompleteFlowConfig : ApplyCompleteFlowConfig
+        where TPrerequisiteFlowHelper : IPrerequisiteFlowHelper
     {
         public IFlowTools FlowTools { get; }
 
-        protected readonly T2 InitFlow;
-        protected readonly T1 ApplyFlow;
-        protected readonly T3 ApplyCompleteFlow;
+        protected readonly TInitFlow InitFlow;
+        protected readonly TApplyFlow ApplyFlow;
+        protected readonly TApplyCompleteFlow ApplyCompleteFlow;
 
         protected readonly ManualResetEvent InstallCompleteMre;
 
-        public SilentFlow(IFlowTools flowTools, T1 applyFlow, T2 initFlow, T3 applyCompleteFlow)
+        public SilentFlow(IFlowTools flowTools, TApplyFlow applyFlow, TInitFlow initFlow, TApplyCompleteFlow applyCompleteFlow)
         {
             FlowTools = flowTools;
 

@@ -9,12 +9,12 @@ using System.Threading;
 
 namespace Garvovex.Burn.Flow.Common.Navigation
 {
-    public class ViewDisplayer<T1, T2> : LongRunning<T1>, IViewDisplayer
-        where T1 : IViewConfig
-        where T2 : IUiConfig
+    public class ViewDisplayer<TViewConfig, TUiConfig> : LongRunning<TViewConfig>, IViewDisplayer
+        where TViewConfig : IViewConfig
+        where TUiConfig : IUiConfig
     {
         private readonly ManualResetEvent _hasRetrievedUserActionMre;
-        private readonly ViewDisplayerArgs<T2> _viewDisplayerArgs;
+        private readonly ViewDisplayerArgs<TUiConfig> _viewDisplayerArgs;
 
         private InputMessage _inputMessage;
         public InputMessage InputMessage
@@ -34,7 +34,7 @@ namespace Garvovex.Burn.Flow.Common.Navigation
             }
         }
 
-        public ViewDisplayer(INavigationManager navigationManager, ViewDisplayerArgs<T2> viewDisplayerArgs) : base(navigationManager)
+        public ViewDisplayer(INavigationManager navigationManager, ViewDisplayerArgs<TUiConfig> viewDisplayerArgs) : base(navigationManager)
         {
             _viewDisplayerArgs = viewDisplayerArgs;
             _hasRetrievedUserActionMre = new ManualResetEvent(false);

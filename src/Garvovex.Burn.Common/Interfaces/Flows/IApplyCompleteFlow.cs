@@ -1,6 +1,6 @@
 namespace Garvovex.Burn.Common.Interfaces.Flows
 {
-    public interface IApplyCompleteFlow<T1, T2, T3>
+    public interface IApplyCompleteFlow<TFlowConfig, TMsiProperties, TInitFlowConfig>
     {
         void Execute();
     }

@@ -1,8 +1,8 @@
 namespace Garvovex.Burn.Common.Interfaces.Flows
 {
-    public interface IInitFlow<T1, T2>
+    public interface IInitFlow<TFlowConfig, TPrerequisiteFlowHelper>
     {
-        T1 FlowConfig { get; }
+        TFlowConfig FlowConfig { get; }
         void Execute();
     }
 }
