@@ -64,7 +64,7 @@ namespace Garvovex.Burn.Flow.Common
             FlowMachine = FlowMachineGenerationFunc();
             FlowEvaluationFuncs.Add(ViewFlowEnum.Progress, EvaluateProgress);
             FlowEvaluationFuncs.Add(ViewFlowEnum.Success, EvaluateSuccess);
-            FlowEvaluationFuncs.Add(ViewFlowEnum.Failured, EvaluateFailure);
+            FlowEvaluationFuncs.Add(ViewFlowEnum.Failure, EvaluateFailure);
         }
 
         public virtual void Execute()
@@ -127,7 +127,7 @@ namespace Garvovex.Burn.Flow.Common
                 }
 
                 var result = ProgressResultEvaluator.GetProgressResult(FlowTools.BurnLogger, NavigationConfig.ViewFlows.Select(x => x.Key).ToList());
-                var viewFlowEnum = result == 0 ? ViewFlowEnum.Success : ViewFlowEnum.Failured;
+                var viewFlowEnum = result == 0 ? ViewFlowEnum.Success : ViewFlowEnum.Failure;
                 var navigationEnum = result == 0 ? NavigationEnum.Success : NavigationEnum.Failure;
                 return CreateFlowEvaluationResultFromTuple(viewFlowEnum, navigationEnum);
             }

@@ -1,10 +1,7 @@
-using Garvovex.Burn.Common.Entities;
-
 namespace Garvovex.Burn.Common.Config
 {
     public class GenericInstallSummaryUIConfiguration : UiConfig
     {
-        public ProductConfig ProductConfiguration => ProductConfig;
         public string Title { get; set; }
         public string Information { get; set; }
         public string Information2 { get; set; }

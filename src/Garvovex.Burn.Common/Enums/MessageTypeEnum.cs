@@ -4,9 +4,6 @@ namespace Garvovex.Burn.Common.Enums
     {
         Error = 1,
         Warning = 2,
-        Failure = 4,
-        error = Error,
-        warning = Warning,
-        failure = Failure
+        Failure = 4
     }
 }

@@ -14,7 +14,6 @@ namespace Garvovex.Burn.Common.Enums
         Progress,
         Success,
         Summary,
-        Failure,
-        Failured = Failure
+        Failure
     }
 }

@@ -47,7 +47,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
 
         protected void InitCreateDesktopIcons()
         {
-            string.IsNullOrEmpty(InitFlowConfig.ProductConfiguration.InstalledVersion);
+            string.IsNullOrEmpty(InitFlowConfig.ProductConfig.InstalledVersion);
         }
 
         protected string GetInstalldirFromProductGuid(string msiUpgradeGuid)

@@ -59,13 +59,13 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
             installdir = installdir?.Replace("[ProgramFiles64Folder]", xProgramFilesFolder);
 
             var diskspaceErrorMessage = FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_ERROR_DISKSPACE");
-            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RequiredDiskspace, MessageTypeEnum.error, diskspaceErrorMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_REQUIRED_DISKSPACE"));
+            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RequiredDiskspace, MessageTypeEnum.Error, diskspaceErrorMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_REQUIRED_DISKSPACE"));
 
             if (FlowConfig.PrerequisiteMessages.Any(x => x.Message.Equals(diskspaceErrorMessage)))
                 return;
 
             var diskspaceWarningMessage = FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_WARNING_DISKSPACE");
-            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RecommendedDiskspace, MessageTypeEnum.warning, diskspaceWarningMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_RECOMMENDED_DISKSPACE"));
+            RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RecommendedDiskspace, MessageTypeEnum.Warning, diskspaceWarningMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_RECOMMENDED_DISKSPACE"));
         }
 
         protected void RunPrerequisite(Func<System.Collections.Generic.IEnumerable<ValidationMessageEntity>> prerequisiteFunc, string prerequisiteValidatorName)
@@ -80,7 +80,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
             {
                 FlowConfig.PrerequisiteMessages.Add(new ValidationMessageEntity()
                 {
-                    MessageType = MessageTypeEnum.failure,
+                    MessageType = MessageTypeEnum.Failure,
                     Message = String.Format(FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_FAILURE"), prerequisiteValidatorName)
                 });
             }
@@ -98,7 +98,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
                 {
                     var messageTypeString = message.MessageType.ToString("F");
                     FlowTools.BurnLogger.AppendToLog("PREREQUISITE CHECK: " + messageTypeString + " " + message.Message + string.Empty);
-                    if (messageType != Display.Full && messageType != Display.Embedded && message.MessageType == MessageTypeEnum.error)
+                    if (messageType != Display.Full && messageType != Display.Embedded && message.MessageType == MessageTypeEnum.Error)
                         throw new ValidationException(message.Message);
                 }
             }

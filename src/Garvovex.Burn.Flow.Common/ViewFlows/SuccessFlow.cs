@@ -31,7 +31,7 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
             {
                 throw new NullReferenceException("Failed to retrieve GenericInstallSummaryUIConfiguration");
             }
-            GetSummaryTexts(_configuration.ProductConfiguration.PendingLaunchAction);
+            GetSummaryTexts(_configuration.ProductConfig.PendingLaunchAction);
         }
 
         private void GetSummaryTexts(LaunchAction pendingLaunchAction)
@@ -41,28 +41,28 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
             switch (pendingLaunchAction)
             {
                 case LaunchAction.Install:
-                    if (string.IsNullOrEmpty(_configuration.ProductConfiguration.InstalledVersion))
+                    if (string.IsNullOrEmpty(_configuration.ProductConfig.InstalledVersion))
                     {
                         _configuration.Title = resourceHandler.GetStringResource("SUMMARY_VIEW_INSTALL_TITLE_TEXT");
-                        _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_INSTALL_SUCCESS_TEXT"), _configuration.ProductConfiguration.Version);
+                        _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_INSTALL_SUCCESS_TEXT"), _configuration.ProductConfig.Version);
                     }
                     else
                     {
                         _configuration.Title = resourceHandler.GetStringResource("SUMMARY_VIEW_UPGRADE_TITLE_TEXT");
-                        _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_UPGRADE_SUCCESS_TEXT"), _configuration.ProductConfiguration.ProductName, _configuration.ProductConfiguration.Version);
+                        _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_UPGRADE_SUCCESS_TEXT"), _configuration.ProductConfig.ProductName, _configuration.ProductConfig.Version);
                     }
                     break;
                 case LaunchAction.Uninstall:
                     _configuration.Title = resourceHandler.GetStringResource("SUMMARY_VIEW_UNINSTALL_TITLE_TEXT");
-                    _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_UNINSTALL_SUCCESS_TEXT"), _configuration.ProductConfiguration.Version);
+                    _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_UNINSTALL_SUCCESS_TEXT"), _configuration.ProductConfig.Version);
                     break;
                 case LaunchAction.Modify:
                     _configuration.Title = resourceHandler.GetStringResource("SUMMARY_VIEW_MODIFY_TITLE_TEXT");
-                    _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_MODIFY_SUCCESS_TEXT"), _configuration.ProductConfiguration.Version);
+                    _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_MODIFY_SUCCESS_TEXT"), _configuration.ProductConfig.Version);
                     break;
                 case LaunchAction.Repair:
                     _configuration.Title = resourceHandler.GetStringResource("SUMMARY_VIEW_REPAIR_TITLE_TEXT");
-                    _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_REPAIR_SUCCESS_TEXT"), _configuration.ProductConfiguration.Version);
+                    _configuration.Information = string.Format(resourceHandler.GetStringResource("SUMMARY_VIEW_REPAIR_SUCCESS_TEXT"), _configuration.ProductConfig.Version);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("pendingLaunchAction", pendingLaunchAction, null);

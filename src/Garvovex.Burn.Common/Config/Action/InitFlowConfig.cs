@@ -7,7 +7,6 @@ namespace Garvovex.Burn.Common.Config.Action
     public class InitFlowConfig
     {
         public ProductConfig ProductConfig { get; set; } = new ProductConfig();
-        public ProductConfig ProductConfiguration => ProductConfig;
         public CommonMsiProperties CommonProperties { get; set; } = new CommonMsiProperties();
         public CommandLineArguments CommandLineArguments { get; } = new CommandLineArguments();
         public long RequiredDiskspace { get; set; }
