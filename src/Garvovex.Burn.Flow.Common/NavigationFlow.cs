@@ -95,16 +95,15 @@ namespace Garvovex.Burn.Flow.Common
         public FlowEvaluationResult ExecuteFlow(IViewFlow viewFlow, Func<ButtonEnum, FlowEvaluationResult> evaluationFunc)
         {
             var buttonEnumResult = viewFlow.Execute();
-            var computedResult = evaluationFunc(buttonEnumResult);
-            return computedResult;
+            return evaluationFunc(buttonEnumResult);
         }
 
         protected Tuple<IViewFlow, Func<ButtonEnum, FlowEvaluationResult>> GetFlowKvp(ViewFlowEnum viewFlowEnum)
         {
-            var knv = NavigationConfig.ViewFlows.FirstOrDefault(x => x.Key.FlowId.Equals(viewFlowEnum));
-            if (knv.Key != null)
+            var kvp = NavigationConfig.ViewFlows.FirstOrDefault(x => x.Key.FlowId.Equals(viewFlowEnum));
+            if (kvp.Key != null)
             {
-                return new Tuple<IViewFlow, Func<ButtonEnum, FlowEvaluationResult>>(knv.Key, knv.Value);
+                return new Tuple<IViewFlow, Func<ButtonEnum, FlowEvaluationResult>>(kvp.Key, kvp.Value);
             }
 
             throw new ArgumentOutOfRangeException(string.Format("Could not retrieve the flow {0}", viewFlowEnum));

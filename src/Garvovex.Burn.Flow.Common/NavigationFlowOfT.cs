@@ -122,10 +122,10 @@ namespace Garvovex.Burn.Flow.Common
             if (buttonEnum.Equals(ButtonEnum.Next))
             {
                 ApplyCompleteFlow.Execute();
-                var progressResult = GetFlowKvp(ViewFlowEnum.Progress).Item1.Config.ViewDisplayerArgs
+                var progressUiConfig = GetFlowKvp(ViewFlowEnum.Progress).Item1.Config.ViewDisplayerArgs
                     .Configuration as ProgressUiConfig;
 
-                if (progressResult.ProgressResults.CloseSetupOnSuccess && progressResult.ProgressResults.Result == 0)
+                if (progressUiConfig.ProgressResults.CloseSetupOnSuccess && progressUiConfig.ProgressResults.Result == 0)
                 {
                     return HandleNavigationClose();
                 }
@@ -136,7 +136,7 @@ namespace Garvovex.Burn.Flow.Common
                 return CreateFlowEvaluationResultFromTuple(viewFlowEnum, navigationEnum);
             }
 
-            throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, System.Reflection.MethodBase.GetCurrentMethod().Name);
+            throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, MethodBase.GetCurrentMethod().Name);
         }
 
         protected FlowEvaluationResult CreateFlowEvaluationResultFromTuple (ViewFlowEnum viewFlowEnum, NavigationEnum nextNavigationEnum)
@@ -161,7 +161,7 @@ namespace Garvovex.Burn.Flow.Common
                         NavigationEnum.Prerequisite);
 
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, MethodBase.GetCurrentMethod().Name);
             }
         }
 
@@ -173,7 +173,7 @@ namespace Garvovex.Burn.Flow.Common
                     FlowTools.NavigationManager.Close();
                     return new FlowEvaluationResult { HasFinished = true };
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    throw new ArgumentOutOfRangeException(nameof(buttonEnum), buttonEnum, MethodBase.GetCurrentMethod().Name);
             }
         }
 

@@ -40,8 +40,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
                 Setup();
             }
 
-            int exitValue = FlowTools.BootstrapperApp.ExitValue;
-            FlowConfig.ProgressResults.Result = exitValue;
+            FlowConfig.ProgressResults.Result = FlowTools.BootstrapperApp.ExitValue;
         }
     }
 }

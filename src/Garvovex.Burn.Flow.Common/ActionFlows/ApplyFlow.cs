@@ -6,7 +6,6 @@ using Garvovex.Burn.Common.Interfaces.Flows;
 using System.Security;
 using System;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
-using LaunchAction = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LaunchAction;
 
 namespace Garvovex.Burn.Flow.Common.ActionFlows
 {

@@ -53,8 +53,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
         protected string GetInstalldirFromProductGuid(string msiUpgradeGuid)
         {
             FlowTools.BurnLogger.AppendToLog("Existing INSTALLDIR detected. It will be used as the default value.");
-            var dir = FlowTools.MsiManager.GetInstalldir(msiUpgradeGuid);
-            return dir;
+            return FlowTools.MsiManager.GetInstalldir(msiUpgradeGuid);
         }
     }
 }

@@ -53,10 +53,10 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
 
             RunPrerequisite(() => PrerequisiteFlowHelper.ValidateRunningInstaller(), FlowTools.ResourceHandler.GetStringResource("FAILURE_OTHER_MSI_RUNNING"));
 
-            var xProgramFilesFolder = FlowTools.FileSystemManager.ExpandEnvironmentVariables("%ProgramW6432%");
+            var programFiles64Folder = FlowTools.FileSystemManager.ExpandEnvironmentVariables("%ProgramW6432%");
 
             var installdir = FlowConfig.CommonProperties.Installdir;
-            installdir = installdir?.Replace("[ProgramFiles64Folder]", xProgramFilesFolder);
+            installdir = installdir?.Replace("[ProgramFiles64Folder]", programFiles64Folder);
 
             var diskspaceErrorMessage = FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_ERROR_DISKSPACE");
             RunPrerequisite(() => PrerequisiteFlowHelper.ValidateDiskspace(installdir, FlowConfig.RequiredDiskspace, MessageTypeEnum.Error, diskspaceErrorMessage), FlowTools.ResourceHandler.GetStringResource("PREREQUISITE_CHECK_REQUIRED_DISKSPACE"));
@@ -72,9 +72,9 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
         {
             try
             {
-                var validationMessageEntites = prerequisiteFunc.Invoke();
-                if (validationMessageEntites != null)
-                    FlowConfig.PrerequisiteMessages.AddRange(validationMessageEntites);
+                var validationMessageEntities = prerequisiteFunc.Invoke();
+                if (validationMessageEntities != null)
+                    FlowConfig.PrerequisiteMessages.AddRange(validationMessageEntities);
             }
             catch (Exception)
             {
@@ -88,7 +88,7 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
 
         protected void HandlePrerequisiteResults()
         {
-            var messageType = FlowConfig.ProductConfig.Display;
+            var display = FlowConfig.ProductConfig.Display;
 
             var displayedMessages = FlowConfig.PrerequisiteMessages.Where(validationMessageEntity => validationMessageEntity != null)
                 .DistinctBy(x => x.Message).ToList();
@@ -97,8 +97,8 @@ namespace Garvovex.Burn.Flow.Common.ActionFlows
                 foreach (var message in displayedMessages)
                 {
                     var messageTypeString = message.MessageType.ToString("F");
-                    FlowTools.BurnLogger.AppendToLog("PREREQUISITE CHECK: " + messageTypeString + " " + message.Message + string.Empty);
-                    if (messageType != Display.Full && messageType != Display.Embedded && message.MessageType == MessageTypeEnum.Error)
+                    FlowTools.BurnLogger.AppendToLog("PREREQUISITE CHECK: " + messageTypeString + " " + message.Message);
+                    if (display != Display.Full && display != Display.Embedded && message.MessageType == MessageTypeEnum.Error)
                         throw new ValidationException(message.Message);
                 }
             }

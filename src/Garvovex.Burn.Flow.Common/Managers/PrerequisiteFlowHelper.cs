@@ -37,12 +37,10 @@ namespace Garvovex.Burn.Flow.Common.Managers
 
             ValidationEnum diskValidation = PrerequisiteValidator.SufficientDiskspace(installdir, requiredDiskspaceInBytes);
 
-            string failureMessageWithParameters = failureMessage;
-
             var validationMessages = new List<ValidationMessageEntity>();
             if (diskValidation.Equals(ValidationEnum.Failed))
             {
-                validationMessages.Add(new ValidationMessageEntity { MessageType = failureMessageType, Message = failureMessageWithParameters });
+                validationMessages.Add(new ValidationMessageEntity { MessageType = failureMessageType, Message = failureMessage });
             }
 
             return validationMessages;

@@ -44,7 +44,7 @@ namespace Garvovex.Burn.Flow.Common.Navigation
         {
             NavigateTo(_viewDisplayerArgs.NavigationEnum, _viewDisplayerArgs.WindowAnimationTypeEnum, _viewDisplayerArgs.Configuration);
 
-            // Wait until we have recieved an inputmessage
+            // Wait until we have received an input message
             _hasRetrievedUserActionMre.WaitOne();
 
             _hasRetrievedUserActionMre.Reset();

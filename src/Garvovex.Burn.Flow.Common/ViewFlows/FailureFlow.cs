@@ -36,7 +36,7 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
 
         private void GetSummaryTexts()
         {
-            var rh = FlowTools.ResourceHandler; 
+            var resourceHandler = FlowTools.ResourceHandler; 
             var product = _config.ProductConfig;
 
             switch (product.PendingLaunchAction)
@@ -45,13 +45,13 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
                     {
                         if (product.IsPatch)
                         {
-                            _config.Title = rh.GetStringResource("FAILURE_VIEW_UNINSTALL_PATCH_TITLE_TEXT");
-                            _config.Information = rh.GetStringResource("FAILURE_VIEW_UNINSTALL_PATCH_ERROR_TEXT");
+                            _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_UNINSTALL_PATCH_TITLE_TEXT");
+                            _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_UNINSTALL_PATCH_ERROR_TEXT");
                         }
                         else
                         {
-                            _config.Title = rh.GetStringResource("FAILURE_VIEW_UNINSTALL_TITLE_TEXT");
-                            _config.Information = rh.GetStringResource("FAILURE_VIEW_UNINSTALL_ERROR_TEXT");
+                            _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_UNINSTALL_TITLE_TEXT");
+                            _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_UNINSTALL_ERROR_TEXT");
                         }
                         break;
                     }
@@ -60,35 +60,35 @@ namespace Garvovex.Burn.Flow.Common.ViewFlows
                     {
                         if (product.IsPatch)
                         {
-                            _config.Title = rh.GetStringResource("FAILURE_VIEW_PATCH_TITLE_TEXT");
-                            _config.Information = string.Format(rh.GetStringResource("FAILURE_VIEW_PATCH_ERROR_TEXT"), _config.ProductConfig.Version, _config.ProductConfig.InstalledVersion);
+                            _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_PATCH_TITLE_TEXT");
+                            _config.Information = string.Format(resourceHandler.GetStringResource("FAILURE_VIEW_PATCH_ERROR_TEXT"), _config.ProductConfig.Version, _config.ProductConfig.InstalledVersion);
                         }
                         else if (string.IsNullOrEmpty(product.InstalledVersion))
                         {
-                            _config.Title = rh.GetStringResource("FAILURE_VIEW_TITLE_TEXT");
-                            _config.Information = rh.GetStringResource("FAILURE_VIEW_ERROR_TEXT");
+                            _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_TITLE_TEXT");
+                            _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_ERROR_TEXT");
                         }
                         else
                         {
-                            _config.Title = rh.GetStringResource("FAILURE_VIEW_UPGRADE_TITLE_TEXT");
-                            _config.Information = rh.GetStringResource("FAILURE_VIEW_UPGRADE_ERROR_TEXT");
+                            _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_UPGRADE_TITLE_TEXT");
+                            _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_UPGRADE_ERROR_TEXT");
                         }
                         break;
                     }
 
                 case LaunchAction.Modify:
-                    _config.Title = rh.GetStringResource("FAILURE_VIEW_MODIFY_TITLE_TEXT");
-                    _config.Information = rh.GetStringResource("FAILURE_VIEW_MODIFY_ERROR_TEXT");
+                    _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_MODIFY_TITLE_TEXT");
+                    _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_MODIFY_ERROR_TEXT");
                     break;
 
                 case LaunchAction.Repair:
-                    _config.Title = rh.GetStringResource("FAILURE_VIEW_REPAIR_TITLE_TEXT");
-                    _config.Information = rh.GetStringResource("FAILURE_VIEW_REPAIR_ERROR_TEXT");
+                    _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_REPAIR_TITLE_TEXT");
+                    _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_REPAIR_ERROR_TEXT");
                     break;
 
                 default:
-                    _config.Title = rh.GetStringResource("FAILURE_VIEW_FALLBACK_ERROR_TITLE");
-                    _config.Information = rh.GetStringResource("FAILURE_VIEW_FALLBACK_ERROR_INFORMATION");
+                    _config.Title = resourceHandler.GetStringResource("FAILURE_VIEW_FALLBACK_ERROR_TITLE");
+                    _config.Information = resourceHandler.GetStringResource("FAILURE_VIEW_FALLBACK_ERROR_INFORMATION");
                     break;
             }
         }
